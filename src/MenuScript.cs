@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.Advertisements;
+
+/// <summary>
+/// Empty component; it holds no behaviour.
+/// </summary>
+public class MenuScript : MonoBehaviour {
+
+}
