@@ -15,6 +15,7 @@ public partial class Program
 {
     public static Player player;
     static Buttons buttons;
+    static HashSet<Enemy> hit = [];
     static Dictionary<string, Action> commands = new()
     {
         ["start"] = () => buttons.StartButton(),
@@ -56,7 +57,6 @@ public partial class Program
     {
         player = null;
         buttons = New("Canvas").AddComponent<Buttons>();
-        buttons.gameObject.AddComponent<MenuScript>();
         Label("START");
     }
 
@@ -69,7 +69,6 @@ public partial class Program
         player.explosion = New("Explosion").AddComponent<ParticleSystem>();
         buttons = New("Canvas").AddComponent<Buttons>();
         buttons.gameObject.AddComponent<Animator>();
-        buttons.player = player.gameObject;
         player.canvas = buttons.transform;
         player.scoreText = Label("");
         player.bestScoreText = Label("");
@@ -120,7 +119,7 @@ public partial class Program
     {
         Engine.Frame(1 / 60f);
         if (FindObjectsOfType<Enemy>().Any(enemy => Math.Abs(enemy.transform.position.x - player.transform.position.x) < 1 &&
-            Math.Abs(enemy.transform.position.y - player.transform.position.y) < 1) && player.transform.Find("PlayerModel") != null)
+            Math.Abs(enemy.transform.position.y - player.transform.position.y) < 1 && hit.Add(enemy)))
         {
             player.SendMessage("OnCollisionEnter2D", new Collision2D());
         }

@@ -108,6 +108,10 @@ public class Player : MonoBehaviour {
 
     private void OnCollisionEnter2D(Collision2D collision)
     {
+        if (dead)
+        {
+            return;
+        }
         dead = true;
 
         explosion.Play();

@@ -49,6 +49,8 @@ public class GameTests
     public void CrashShowsGameOverThenTryAgainOrAContinue()
     {
         var score = Crash();
+        player.SendMessage("OnCollisionEnter2D", new Collision2D());
+        Assert.Single(Engine.played, "Explosion");
         Assert.Contains("BEST SCORE: " + (int)score + "\nTRY AGAIN\nCONTINUE", Run("wait 0"));
         Assert.False(FindObjectsOfType<Spawner>()[0].canSpawn);
         foreach (var (noAd, ad) in new[] { ("continue", "continue finished"), ("continue failed", "continue skipped") })
